@@ -73,9 +73,9 @@ namespace renmeria.BLL.Services
             }
             var response = _mapper.Map<UserRoleResponse>(userRole);
 
-            // The role is looked up with the UserRole record's own Id, not a separate role id
-            // field, and the mapped result replaces response.role.
-            var role = await _rolesRepository.GetById(userRole.Id);
+            // The role is looked up with the link's RoleId, and the mapped result replaces
+            // response.role.
+            var role = await _rolesRepository.GetById(userRole.RoleId);
             response.role = _mapper.Map<RoleResponse>(role);
             return response;
         }

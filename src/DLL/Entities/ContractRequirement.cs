@@ -1,0 +1,11 @@
+namespace renmeria.DLL.Entities
+{
+    public class ContractRequirement
+    {
+        public int Id { get; set; }
+        public string ContractNumber { get; set; }
+        public string Requirement { get; set; }
+        public string Status { get; set; }
+        public string Responsible { get; set; }
+    }
+}

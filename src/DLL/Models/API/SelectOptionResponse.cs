@@ -1,0 +1,9 @@
+namespace renmeria.DLL.Models.API
+{
+    public class SelectOptionResponse
+    {
+        public int Id { get; set; }
+        public int ColumnId { get; set; }
+        public string Value { get; set; }
+    }
+}
