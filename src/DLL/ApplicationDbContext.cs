@@ -31,7 +31,7 @@ namespace renmeria.DLL
 
         /// <summary>
         /// The two requirement types are the same rows: TestContractRequirement writes the table,
-        /// ContractRequirement reads it. One column a requirement field ships with the schema.
+        /// ContractRequirement reads it. The columns, one per requirement field, ship with it.
         /// </summary>
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
