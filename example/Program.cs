@@ -29,8 +29,9 @@ if (!context.TestContractRequirements.Any())
 }
 string Join<T>(IEnumerable<T> items) => string.Join(", ", items);
 
-var status = (await columns.GetSelectColumns()).First(x => x.Name == "Status");
-Console.WriteLine($"2  select columns: {Join((await columns.GetSelectColumns()).Select(x => x.Name))}");
+var selectColumns = await columns.GetSelectColumns();
+var status = selectColumns.First(x => x.Name == "Status");
+Console.WriteLine($"2  select columns: {Join(selectColumns.Select(x => x.Name))}");
 await selectOptions.Delete((int)await selectOptions.Add(new SelectOptionRequest { ColumnId = status.Id, Value = "Late" }));
 Console.WriteLine($"4  Status options, Late added, deleted: {Join((await selectOptions.GetByColumnId(status.Id)).Select(x => x.Value))}");
 await selectOptions.UpdateRange(new List<SelectOptionRequest> { new() { ColumnId = status.Id, Value = "Open" }, new() { ColumnId = status.Id, Value = "Done" } });
