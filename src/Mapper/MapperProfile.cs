@@ -2,7 +2,6 @@ using AutoMapper;
 using renmeria.DLL.Entities;
 using renmeria.DLL.Models.API;
 using renmeria.DLL.Models.API.Contract;
-using System.Net.NetworkInformation;
 
 namespace renmeria.BLL.Mapper
 {
